@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace FaceApp
 {
@@ -20,6 +21,8 @@ namespace FaceApp
             csvOrganizer.setFolderName("summary");
             csvOrganizer.addSummaryData(new CSVFileStream().readCSV(args[0]));
             csvOrganizer.writeSummary(outputFolder);
+
+            Application.Run(new ChartForm(outputFolder + "summary\\" + args[2] + "\\"));
         }
     }
 }
