@@ -68,7 +68,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 if (series.Enabled && line.Length > 1)
                 {
                     e.Graphics.DrawLines(new Pen(PALETTE[s % PALETTE.Length], 2), line);
-                    e.Graphics.DrawString(series.Name, this.Font, Brushes.Black, line.Last());
+                    e.Graphics.DrawString(series.Name, this.Font, Brushes.Black, line.Last().X + 4, line.Last().Y - 14);
                 }
                 // The X labels, left out where they would overlap.
                 foreach (int i in this.indexesInView(series))
