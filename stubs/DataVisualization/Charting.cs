@@ -64,20 +64,25 @@ namespace System.Windows.Forms.DataVisualization.Charting
             for (int s = 0; s < this.Series.Count; s++)
             {
                 Series series = this.Series[s];
-                PointF[] line = this.indexesInView(series).Select(i => this.pointPosition(series, i)).ToArray();
+                int[] indexes = this.indexesInView(series).ToArray();
+                PointF[] line = indexes.Select(i => this.pointPosition(series, i)).ToArray();
                 if (series.Enabled && line.Length > 1)
                 {
-                    e.Graphics.DrawLines(new Pen(PALETTE[s % PALETTE.Length], 2), line);
+                    using (Pen pen = new Pen(PALETTE[s % PALETTE.Length], 2))
+                    {
+                        e.Graphics.DrawLines(pen, line);
+                    }
                     e.Graphics.DrawString(series.Name, this.Font, Brushes.Black, line.Last().X + 4, line.Last().Y - 14);
                 }
                 // The X labels, left out where they would overlap.
-                foreach (int i in this.indexesInView(series))
+                for (int j = 0; j < indexes.Length; j++)
                 {
-                    SizeF size = e.Graphics.MeasureString(series.Points[i].AxisLabel, this.Font);
-                    float left = this.pointPosition(series, i).X - size.Width / 2;
+                    string label = series.Points[indexes[j]].AxisLabel;
+                    SizeF size = e.Graphics.MeasureString(label, this.Font);
+                    float left = line[j].X - size.Width / 2;
                     if (left > labelEnd)
                     {
-                        e.Graphics.DrawString(series.Points[i].AxisLabel, this.Font, Brushes.Black, left, plot.Bottom + 4);
+                        e.Graphics.DrawString(label, this.Font, Brushes.Black, left, plot.Bottom + 4);
                         labelEnd = left + size.Width + 4;
                     }
                 }
