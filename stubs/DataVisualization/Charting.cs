@@ -60,12 +60,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Rectangle plot = this.plotArea();
             e.Graphics.DrawRectangle(Pens.Gray, plot);
             e.Graphics.DrawString(this.maximumY().ToString(), this.Font, Brushes.Black, 2, plot.Top);
-            float labelEnd = 0;
             for (int s = 0; s < this.Series.Count; s++)
             {
                 Series series = this.Series[s];
-                int[] indexes = this.indexesInView(series).ToArray();
-                PointF[] line = indexes.Select(i => this.pointPosition(series, i)).ToArray();
+                PointF[] line = this.indexesInView(series).Select(i => this.pointPosition(series, i)).ToArray();
                 if (series.Enabled && line.Length > 1)
                 {
                     using (Pen pen = new Pen(PALETTE[s % PALETTE.Length], 2))
@@ -74,12 +72,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     }
                     e.Graphics.DrawString(series.Name, this.Font, Brushes.Black, line.Last().X + 4, line.Last().Y - 14);
                 }
-                // The X labels, left out where they would overlap.
-                for (int j = 0; j < indexes.Length; j++)
+            }
+            // The X labels, left out where they would overlap.
+            float labelEnd = 0;
+            foreach (Series series in this.Series.OrderBy(s => -s.Points.Count).Take(1))
+            {
+                foreach (int i in this.indexesInView(series))
                 {
-                    string label = series.Points[indexes[j]].AxisLabel;
+                    string label = series.Points[i].AxisLabel;
                     SizeF size = e.Graphics.MeasureString(label, this.Font);
-                    float left = line[j].X - size.Width / 2;
+                    float left = this.pointPosition(series, i).X - size.Width / 2;
                     if (left > labelEnd)
                     {
                         e.Graphics.DrawString(label, this.Font, Brushes.Black, left, plot.Bottom + 4);
