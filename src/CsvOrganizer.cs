@@ -77,7 +77,7 @@ namespace FaceApp
         {
             // The GenerationData label joins all three parts, month, day and slot, so a
             // summer-time label also ends in "*".
-            string dateKeyName = dateStringList[0] + dateStringList[1] + dateStringList[2];
+            string dateKeyName = dateStringList[yyyyMM] + dateStringList[dd] + dateStringList[HHmm];
 
             if (!this.summaryDictionary.ContainsKey(dateStringList[yyyyMM]))
             {
@@ -123,8 +123,7 @@ namespace FaceApp
                     List<List<string>> dayList = new List<List<string>>();
                     foreach (GenerationData generationData in sortedGenerationList.Values)
                     {
-                        List<string> generationStringList = generationData.ToList();
-                        dayList.Add(generationStringList);
+                        dayList.Add(generationData.ToList());
                     }
 
                     // 書き込み
