@@ -28,24 +28,20 @@ namespace FaceApp
 		//ChartDataからChart1を表示します
 		public void setChart(ChartData chartData, ChartParameter chartParameter)
 		{
-			chartData.getXValue();
-			chartData.getTotalYValue(chartParameter.VisibleKind);
-			int i;
-
 			//トータル年齢のバインド
 			this.MainChart.Series[this.MainChart.Series.Count - 1].Points.DataBindXY(chartData.getXValue(), chartData.getTotalYValue(chartParameter.VisibleKind));
 
 			//世代の年齢増を取得
-			for (i = 0; i < this.MainChart.Series.Count - 1; i++)
+			for (int i = 0; i < this.MainChart.Series.Count - 1; i++)
 			{
 				// Series count sets how many groups are read, so ChartData must supply at least
 				// Count - 1 groups.
 				this.MainChart.Series[this.MainChart.Series.Count - 2 - i].Points.DataBindXY(chartData.getXValue(), chartData.getGenerationYValue(i));
 			}
 
-			// Kinds 2 and below show a scrolled window about 12 points wide; other kinds show the
-			// whole axis.
-			if (chartParameter.getChartKind() <= 2)
+			// Quarter, daily and monthly charts show a scrolled window about 12 points wide; other
+			// kinds show the whole axis.
+			if (chartParameter.getChartKind() <= ChartParameter.MONTHLY_CHART)
 			{
 				this.MainChart.ChartAreas[0].AxisX.ScaleView.Zoom(0, 12.5);
 				this.MainChart.ChartAreas[0].AxisX.ScrollBar.ButtonStyle = ScrollBarButtonStyles.SmallScroll;
